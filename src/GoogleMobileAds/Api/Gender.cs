@@ -1,0 +1,15 @@
+namespace GoogleMobileAds.Api
+{
+  /// <summary>
+  /// Gender enumeration.
+  /// </summary>
+  public enum Gender
+  {
+    /// <summary>
+    /// Unknown is 0, so an unset Gender field reads as Unknown.
+    /// </summary>
+    Unknown,
+    Male,
+    Female
+  };
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene-wide singleton. The first instance is kept across scene loads, and Instance returns null
+/// when none is found.
+/// </summary>
+public abstract class Singleton<T> : MonoBehaviour where T : Singleton<T>
+{
+    private static T m_Instance = null;
+
+    public static T Instance
+    {
+        get
+        {
+            if (m_Instance == null)
+            {
+                m_Instance = FindObjectOfType(typeof(T)) as T;
+                if (m_Instance == null)
+                {
+                    Debug.Log("Nothing" + typeof(T).ToString());
+                    return null;
+                }
+            }
+            return m_Instance;
+        }
+    }
+
+    public virtual void Init() { }
+
+    private void Awake()
+    {
+        if(m_Instance == null)
+        {
+            m_Instance = this as T;
+            DontDestroyOnLoad(m_Instance);
+            m_Instance.Init();
+        }
+        else if (Instance != this)
+        {
+            // A later duplicate destroys only its component, not its GameObject.
+            Destroy(this);
+        }
+    }
+
+    private void OnApplicationQuit()
+    {
+        m_Instance = null;
+    }
+}
