@@ -48,18 +48,18 @@ public class Option : MonoBehaviour
     {
         if (IsIngame)
         {
-            CaptionText.text = StringFileLoader.GetInstance().GetString((int)eStoryType.eStoryID_OPTION);
-            ExitText.text = StringFileLoader.GetInstance().GetString((int)eStoryType.eStoryID_QUIT);
+            CaptionText.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Option);
+            ExitText.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Exit_Game);
         }
         else if (!IsIngame)
         {
-            CaptionText.text = StringFileLoader.GetInstance().GetString((int)eStoryType.eStoryID_MENU);
+            CaptionText.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Menu);
             ExitText.text = "";
         }
 
-        LoginText.text = StringFileLoader.GetInstance().GetString((int)eStoryType.eStoryID_LOGIN);
-        LogoutText.text = StringFileLoader.GetInstance().GetString((int)eStoryType.eStoryID_LOGOUT);
-        csMail.text = StringFileLoader.GetInstance().GetString((int)eStoryType.eStoryID_CSMAIL);
+        LoginText.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Login);
+        LogoutText.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Logout);
+        csMail.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Contact_Us);
     }
 
     void Update ()
@@ -220,7 +220,7 @@ public class Option : MonoBehaviour
     public void OnTermOfUseLink()
     {
         // Korean gets its own terms page; every other language gets the English one.
-        if (UserInfoManager.GetInstance().GetUserInfo().SelectedLanguageIndex == (int)eLanguage.Korean)
+        if (UserInfoManager.GetInstance().GetUserInfo().SelectedLanguageIndex == (int)eLanguageIndex.eLanguageIndex_Korean)
         {
             Application.OpenURL("http://www.gamestudio.example/policy/mview_policy/?game_name=Edo2048");
         }

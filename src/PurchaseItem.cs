@@ -98,11 +98,11 @@ public class PurchaseItem : MonoBehaviour
         // The label follows the buy mode: purchase text for paid items, use text for ad items.
         if (m_IsPurchase)
         {
-            m_ButtonText.text = StringFileLoader.GetInstance().GetString((int)eStoryType.eStoryID_PURCHASE);
+            m_ButtonText.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_ShopItem_Purchase);
         }
         else
         {
-            m_ButtonText.text = StringFileLoader.GetInstance().GetString((int)eStoryType.eStoryID_USE);
+            m_ButtonText.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Use);
         }
 
         if (m_IsInternalTextInit)

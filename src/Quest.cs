@@ -47,7 +47,7 @@ public class Quest : MonoBehaviour
 
     public void RefreshQuestState()
     {
-        if (UserInfoManager.GetInstance().GetCurrentQuest().Type == (int)QuestData.QuestType.NULL)
+        if (UserInfoManager.GetInstance().GetCurrentQuest().Type == (int)eQuestType.None)
             return;
 
         string iconPath = string.Format(QUEST_ICON_PATH, UserInfoManager.GetInstance().GetCurrentQuest().Type);
@@ -57,7 +57,7 @@ public class Quest : MonoBehaviour
 
         switch (UserInfoManager.GetInstance().GetCurrentQuest().RewadType)
         {
-            case (int)QuestData.RewardItemType.GOLD:
+            case (int)eRewardItemType.eRewardItemType_Gold:
                 iconPath = GOLD_ICON_PATH;
                 break;
             default:

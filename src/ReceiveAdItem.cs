@@ -27,8 +27,8 @@ public class ReceiveAdItem : MonoBehaviour
 
     public void RefreshUIText()
     {
-        this.receiveAdItemTitle.text = StringFileLoader.GetInstance().GetString((int)CS_MessageID.ID_AD_RECEIVE_ITEM);
-        this.receiveAdItemExplain.text = StringFileLoader.GetInstance().GetString((int)CS_MessageID.ID_AD_RECEIVE_ITEM_EXPLAIN);
+        this.receiveAdItemTitle.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_InGameAd_Title);
+        this.receiveAdItemExplain.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_InGameAd_Explain);
     }
 
     public void Init(int p_ItemType, int  p_ItemCount )
@@ -40,7 +40,7 @@ public class ReceiveAdItem : MonoBehaviour
         }
         this.ItemCount = p_ItemCount;
         this.ItemType = p_ItemType;
-        if (p_ItemType < (int)ItemInfo.GOLD)
+        if (p_ItemType < (int)eRewardItemType.eRewardItemType_Gold)
         {
             // Example: type 2 loads the sprite at "UI/icon_item2".
             string strImageName = string.Format(ITEM_NAME_PATH, p_ItemType);

@@ -510,7 +510,7 @@ public class ResultSceneUIMgr : MonoBehaviour
 
         if (AdsManager.GetInstance().IsReadySkippableAds())
         {
-            AdsManager.GetInstance().ShowSkippableAds();
+            AdsManager.GetInstance().ShowSkippableAds(null);
         }
     }
 
@@ -545,7 +545,7 @@ public class ResultSceneUIMgr : MonoBehaviour
         //다음 스테이지 씬 연다
         if (CurrentStage.Index < StageFileLoader.GetInstance().GetStageCount(UserInfoManager.GetInstance().GetPlayStageType()))
         {
-            UserInfoManager.GetInstance().SetPlayStageData(CurrentStage.Index + 1);
+            UserInfoManager.GetInstance().SetPlayStageData(CurrentStage.Index + 1, UserInfoManager.GetInstance().GetPlayStageType());
             SceneManager.LoadScene("GameMain", LoadSceneMode.Additive);
         }
         else

@@ -156,7 +156,7 @@ public class Shop : MonoBehaviour {
         UserInfo userInfo = UserInfoManager.GetInstance().GetUserInfo();
         Debug.Log("ShowAdvResult - " + userInfo.NumofCoin);
 
-        UserInfoManager.GetInstance().SetNumofCoin(userInfo.NumofCoin + 96969696);
+        UserInfoManager.GetInstance().SetNumofCoin(userInfo.NumofCoin + 200);
         UserInfoManager.GetInstance().Save();
         RefreshCoin();
     }

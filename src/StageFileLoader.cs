@@ -97,3 +97,82 @@ public struct StageData
         FixedTileCoolTime = fixedtilecooltime;
     }
 }
+
+/// <summary>
+/// The stage table, read once from Resources/stagedata.xml. Type 0 holds the normal stages
+/// (Index 1, 2, ...), type 1 the endless stages (10001 classic, 10002 Edo).
+/// </summary>
+public class StageFileLoader
+{
+    /// <summary>
+    /// The file's form: a StageTable root with NormalStages and InfiniteStages lists of StageData,
+    /// each public field of StageData (and TileData) an element of that name.
+    /// </summary>
+    public class StageTable
+    {
+        public StageData[] NormalStages;
+        public StageData[] InfiniteStages;
+    }
+
+    static StageFileLoader Instance;
+
+    /// <summary>
+    /// Stages by type; null until Init has loaded the file.
+    /// </summary>
+    StageData[][] m_Stages;
+
+    public static StageFileLoader GetInstance()
+    {
+        if (Instance == null)
+            Instance = new StageFileLoader();
+        return Instance;
+    }
+
+    /// <summary>
+    /// Loads the table on the first call; later calls keep what was loaded.
+    /// </summary>
+    public void Init()
+    {
+        if (m_Stages != null)
+            return;
+
+        StageTable table = XMLManager.LoadDataByInternalPath("stagedata", typeof(StageTable)) as StageTable;
+        if (table == null)
+        {
+            Debug.Log("StageFileLoader: stagedata not found");
+            return;
+        }
+
+        m_Stages = new StageData[][]
+        {
+            table.NormalStages ?? new StageData[0],
+            table.InfiniteStages ?? new StageData[0],
+        };
+    }
+
+    StageData[] GetStages(int type)
+    {
+        Init();
+        if (m_Stages == null || type < 0 || type >= m_Stages.Length)
+            return new StageData[0];
+        return m_Stages[type];
+    }
+
+    public int GetStageCount(int type)
+    {
+        return GetStages(type).Length;
+    }
+
+    /// <summary>
+    /// The stage of that type with this Index, or default(StageData) if there is none.
+    /// </summary>
+    public StageData GetStageDataByStageIndex(int index, int type)
+    {
+        foreach (StageData data in GetStages(type))
+        {
+            if (data.Index == index)
+                return data;
+        }
+        return default(StageData);
+    }
+}
