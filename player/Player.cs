@@ -72,8 +72,9 @@ public static class Player
             PlayerLoop.Print("click: " + path + " is not interactable");
             return;
         }
+        // A button's OnClick may call a component's method or the object's own, as SetActive.
         string[] parts = target.Split('.');
-        Component component = go.GetComponent(parts[0]);
+        object component = parts[0] == "GameObject" ? go : (object)go.GetComponent(parts[0]);
         MethodInfo method = component == null ? null : component.GetType().GetMethods()
             .FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
         if (method == null)

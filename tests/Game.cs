@@ -20,6 +20,13 @@ static class Game
         Player.Start();
     }
 
+    /// <summary>Quits and starts again with the data the last run saved.</summary>
+    public static void Restart()
+    {
+        PlayerLoop.Quit();
+        Player.Start();
+    }
+
     public static void Run(params string[] commands)
     {
         foreach (string command in commands) Player.Run(command);
