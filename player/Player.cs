@@ -40,7 +40,7 @@ public static class Player
 
         switch (words[0])
         {
-            case "click": Click(words[1], words[2], words.Skip(3).ToArray()); break;
+            case "click": PlayerLoop.Input(() => Click(words[1], words[2], words.Skip(3).ToArray())); break;
             case "key": PlayerLoop.PressKey(KeyCode.Escape); break;
             case "tap": PlayerLoop.PressMouseButton(0); break;
             case "frames":

@@ -18,6 +18,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<Action> s_NextFrame = new List<Action>();
+        static readonly List<Action> s_Input = new List<Action>();
         static readonly List<Action> s_EndOfFrame = new List<Action>();
         internal static readonly List<AsyncOperation> s_Loading = new List<AsyncOperation>();
         static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
@@ -49,6 +50,9 @@ namespace UnityEngine
         /// <summary>Runs the action at the start of the next frame (a service's answer).</summary>
         public static void NextFrame(Action action) { s_NextFrame.Add(action); }
 
+        /// <summary>Runs the action in the next frame once Starts have run, as a UI click is handled.</summary>
+        public static void Input(Action action) { s_Input.Add(action); }
+
         public static void PressKey(KeyCode key) { s_PendingKeys.Add(key); }
         public static void PressMouseButton(int button) { s_PendingButtons.Add(button); }
 
@@ -66,8 +70,12 @@ namespace UnityEngine
             MonoBehaviour[] all = s_Behaviours.ToArray();
             foreach (MonoBehaviour b in all)
                 if (IsRunning(b) && !b.m_Started) { b.m_Started = true; Call(b, "Start"); }
-            foreach (MonoBehaviour b in all)
-                if (IsRunning(b) && b.m_Started) Call(b, "Update");
+            Action[] input = s_Input.ToArray();
+            s_Input.Clear();
+            foreach (Action a in input) a();
+            // A behaviour enabled during this pass gets its first Update next frame.
+            foreach (MonoBehaviour b in all.Where(x => IsRunning(x) && x.m_Started).ToArray())
+                if (IsRunning(b)) Call(b, "Update");
 
             foreach (Coroutine c in s_Coroutines.ToArray()) c.Step();
             s_Coroutines.RemoveAll(c => c.done);
@@ -106,7 +114,7 @@ namespace UnityEngine
             foreach (GameObject go in s_Objects.ToArray())
                 if (go.transform.parent == null) DestroyObject(go);
             s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear();
-            s_NextFrame.Clear(); s_EndOfFrame.Clear(); s_Loading.Clear();
+            s_NextFrame.Clear(); s_Input.Clear(); s_EndOfFrame.Clear(); s_Loading.Clear(); Output.Clear();
             s_Keys.Clear(); s_PendingKeys.Clear(); s_Buttons.Clear(); s_PendingButtons.Clear();
             Time.time = 0;
             QuitRequested = false;
