@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : FullScreenAd
     {
         public static RewardBasedVideoAd Instance { get; private set; }
 
@@ -14,12 +14,6 @@ namespace GoogleMobileAds.Api
             PlayerLoop.Resetting += () => Instance = new RewardBasedVideoAd();
         }
 
-        private bool loaded;
-
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
-        public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
 
@@ -29,34 +23,18 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            PlayerLoop.NextFrame(() => {
-                if (AdService.Online()) {
-                    loaded = true;
-                    if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
-                } else if (OnAdFailedToLoad != null) {
-                    OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = AdService.NoNetworkMessage });
-                }
-            });
+            Load();
         }
 
-        public bool IsLoaded()
+        protected override string Describe()
         {
-            return loaded;
+            return "rewarded video";
         }
 
-        public void Show()
+        protected override void Play()
         {
-            if (!loaded) {
-                return;
-            }
-            loaded = false;
-            Debug.Log("[AdMob] rewarded video shown");
-            PlayerLoop.NextFrame(() => {
-                if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
-                if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
-                if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coin", Amount = 1 });
-                if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
-            });
+            if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
+            if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coin", Amount = 1 });
         }
     }
 }
