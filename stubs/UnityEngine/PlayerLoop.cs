@@ -224,7 +224,7 @@ namespace UnityEngine
 
         /// <summary>Calls the method of that name (public or not, in the class or a base) that takes
         /// the given arguments.</summary>
-        public static object Call(MonoBehaviour b, string method, params object[] args)
+        internal static object Call(MonoBehaviour b, string method, params object[] args)
         {
             string key = b.GetType().FullName + "." + method + "/" + args.Length;
             MethodInfo m;

@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(int handle, string name) { m_Handle = handle; m_Name = name; }
 
         public string name { get { return m_Name; } }
-        public bool IsValid() { return m_Handle > 0; }
 
         public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
         public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }

@@ -43,15 +43,13 @@ namespace UnityEngine
 
     public class AudioSource : MonoBehaviour
     {
-        public AudioClip lastPlayed;
-        public void PlayOneShot(AudioClip clip) { lastPlayed = clip; }
+        public void PlayOneShot(AudioClip clip) { }
         public void Stop() { }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public struct AnimatorStateInfo { }
