@@ -61,6 +61,14 @@ public static class Player
     static void Click(string path, string target, string[] args)
     {
         GameObject go = GameObject.Find(path);
+        // A button's OnClick holds the object it shows by reference: a closed child of a found parent.
+        int slash = path.LastIndexOf('/');
+        if (go == null && target == "GameObject.SetActive" && slash > 0)
+        {
+            GameObject parent = GameObject.Find(path.Substring(0, slash));
+            Transform child = parent == null ? null : parent.transform.Find(path.Substring(slash + 1));
+            if (child != null) go = child.gameObject;
+        }
         if (go == null)
         {
             PlayerLoop.Print("click: no active object " + path);

@@ -177,11 +177,11 @@ public static class Scenes
             main.m_ItemCountText[i] = Node<Text>("Item" + i, main.transform);
         }
 
-        // The pause menu: the in-game options, open.
-        GameObject options = OptionPanel(main.transform, true);
+        // The pause menu and the ad item pop-up start closed: the board game opens them.
+        GameObject options = OptionPanel(main.transform, false);
         options.transform.GetChild(0).GetComponent<Option>().IsIngame = true;
 
-        ReceiveAdItem adItem = Node<ReceiveAdItem>("ReceiveAdItem", main.transform);
+        ReceiveAdItem adItem = Node<ReceiveAdItem>("ReceiveAdItem", main.transform, false);
         adItem.ItemIcon = Node<Image>("Icon", adItem.transform);
         adItem.receiveAdItemTitle = Node<Text>("Title", adItem.transform);
         adItem.receiveAdItemExplain = Node<Text>("Explain", adItem.transform);

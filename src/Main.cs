@@ -15,6 +15,8 @@ public class Main : MonoBehaviour
 
     void Start()
     {
+        // The menu canvas stays hidden while a stage plays; MainMenu.SetActiveScene shows it again.
+        GameObject.Find("_Director").GetComponent<MainMenu>().obj_Canvas.SetActive(false);
         UpdateCoin();
         UpdateItemCount(0);
     }

@@ -211,6 +211,21 @@ public class MenuTests
     }
 
     [Fact]
+    public void EscapeDuringAStageAndOnTheResultScreenOpensNoQuitDialog()
+    {
+        Game.Start();
+        GameObject quit = Game.Get<MainMenu>("_Director").QuitPanel;
+        Game.Run("click MainCanvas/DailyBonusPanel GameObject.SetActive false", "click " + Cells + "1 MissionBtn.OnClick", "frames 4", "key escape");
+        Assert.False(Game.Active("MainCanvas") || quit.activeSelf);
+
+        Game.Run("click UserInfoManager UserInfoManager.SetResultScore 900", "load Result", "frames 60", "key escape");
+        Assert.False(Game.Active("Canvas") || quit.activeSelf);
+        Assert.True(Game.Active("MainCanvas/Top/Coin"));
+        Game.Run("key escape");
+        Assert.True(quit.activeSelf);
+    }
+
+    [Fact]
     public void StoryGuidePagesThroughSixteenPagesAndCloses()
     {
         Game.Start();

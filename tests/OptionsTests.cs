@@ -56,6 +56,8 @@ public class OptionsTests
     {
         Game.Start();
         Game.Run("frames 2", "click MainCanvas/StageList/Content/1 MissionBtn.OnClick", "frames 3");
+        Assert.False(Game.Active("SceneMain/OptionPanel"));
+        Game.Run("click SceneMain/OptionPanel GameObject.SetActive true");
         const string opt = "SceneMain/OptionPanel/Option";
         Assert.Equal("Option", Game.Text(opt + "/Caption"));
         Assert.Equal("Exit Game", Game.Text(opt + "/Exit/Text"));
@@ -95,9 +97,9 @@ public class OptionsTests
     {
         Game.Start();
         Game.Run("frames 2", "click _Director MainMenu.OnShop", "click _Director MainMenu.OnOption",
-            "click UserInfoManager UserInfoManager.SetSelectedLanguageIndex 2",
+            "click " + Opt + " Option.OnLanguageSelect", "click UserInfoManager UserInfoManager.SetSelectedLanguageIndex 2",
             "click _Director MainMenu.RefreshUIText", "click MainCanvas/ShopPanel Shop.RefreshUIText",
-            "click " + Opt + " Option.RefreshUIText");
+            "click MainCanvas/OptionPanel/LanguagePanel GameObject.SetActive false", "click " + Opt + " GameObject.SetActive true");
         Assert.Equal("에도 이야기", Game.Text("MainCanvas/Story/Title"));
         Assert.Equal("12,000 골드", Game.Text("MainCanvas/ShopPanel/PurchaseItem(Clone)/Product"));
         Assert.Equal("구매", Game.Text("MainCanvas/ShopPanel/PurchaseItem(Clone)/Button/Text"));

@@ -137,7 +137,8 @@ public class ShopAdsTests
     {
         Game.Start();
         Game.Run("frames 2", "click MainCanvas/StageList/Content/1 MissionBtn.OnClick", "frames 3");
-        Game.Run("click SceneMain/ReceiveAdItem ReceiveAdItem.Init " + type + " " + count);
+        Assert.False(Game.Active("SceneMain/ReceiveAdItem"));
+        Game.Run("click SceneMain/ReceiveAdItem GameObject.SetActive true", "click SceneMain/ReceiveAdItem ReceiveAdItem.Init " + type + " " + count);
         Assert.Equal(icon, Game.Get<Image>("SceneMain/ReceiveAdItem/Icon").sprite.name);
         Assert.Equal("x " + count, Game.Text("SceneMain/ReceiveAdItem/Count"));
         Assert.Equal("Free Item", Game.Text("SceneMain/ReceiveAdItem/Title"));
@@ -146,5 +147,7 @@ public class ShopAdsTests
         Game.Run("click SceneMain/ReceiveAdItem ReceiveAdItem.OnConfirm", "frames 2");
         Assert.False(Game.Active("SceneMain/ReceiveAdItem"));
         Assert.Equal(shown, Game.Text(hud));
+        Game.Run("click SceneMain/ReceiveAdItem GameObject.SetActive true");
+        Assert.Equal("x " + count, Game.Text("SceneMain/ReceiveAdItem/Count"));
     }
 }
