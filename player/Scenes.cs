@@ -91,7 +91,7 @@ public static class Scenes
         shop.purchaseItemPrefab = purchaseItem;
         director.ShopPanel = shop.gameObject;
 
-        director.OptionPanel = OptionPanel(canvas, false);
+        director.OptionPanel = OptionPanel(canvas);
 
         director.QuitPanel = Node("QuitPanel", canvas, false);
         QuitGame quit = Node<QuitGame>("QuitGame", director.QuitPanel.transform);
@@ -133,9 +133,9 @@ public static class Scenes
         return go;
     }
 
-    static GameObject OptionPanel(Transform parent, bool active)
+    static GameObject OptionPanel(Transform parent)
     {
-        GameObject panel = Node("OptionPanel", parent, active);
+        GameObject panel = Node("OptionPanel", parent, false);
         Option option = Node<Option>("Option", panel.transform);
         Transform t = option.transform;
         option.CaptionText = Node<Text>("Caption", t);
@@ -178,7 +178,7 @@ public static class Scenes
         }
 
         // The pause menu and the ad item pop-up start closed: the board game opens them.
-        GameObject options = OptionPanel(main.transform, false);
+        GameObject options = OptionPanel(main.transform);
         options.transform.GetChild(0).GetComponent<Option>().IsIngame = true;
 
         ReceiveAdItem adItem = Node<ReceiveAdItem>("ReceiveAdItem", main.transform, false);
