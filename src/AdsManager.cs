@@ -29,6 +29,7 @@ public class AdsManager : MonoBehaviour {
   private RewardBasedVideoAd RewardBasedVideo;
   private InterstitialAd Interstitial;
   private bool IsLoadedInterstitialAds = false;
+  private bool IsLoadingInterstitialAds = false;
   private bool IsLoadedRewaredBasedAds = false;
   private bool IsLoadingRewaredBasedAds = false;
   private string GoogleAdMobNativeAdsID = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
@@ -142,6 +143,7 @@ public class AdsManager : MonoBehaviour {
     this.Interstitial.OnAdLeavingApplication += this.HandleInterstitialLeftApplication;
 
     // 広告リクエストを作成.
+    this.IsLoadingInterstitialAds = true;
     this.Interstitial.LoadAd(CreateAdMobAdRequest());
   }
   
@@ -242,6 +244,7 @@ public class AdsManager : MonoBehaviour {
   public void HandleInterstitialLoaded(object sender, EventArgs args)
   {
     MonoBehaviour.print("HandleInterstitialLoaded event received");
+    this.IsLoadingInterstitialAds = false;
     this.IsLoadedInterstitialAds = true;
   }
 
@@ -249,6 +252,7 @@ public class AdsManager : MonoBehaviour {
   {
     MonoBehaviour.print("HandleInterstitialFailedToLoad event received with message: "
                         + args.Message);
+    this.IsLoadingInterstitialAds = false;
     this.IsLoadedInterstitialAds = false;
   }
 
@@ -460,10 +464,8 @@ public class AdsManager : MonoBehaviour {
       
       isLoadedAdMobAd = this.Interstitial.IsLoaded() &&
                                    this.IsLoadedInterstitialAds;
-      // A missing interstitial triggers a fresh request, which destroys and recreates the
-      // interstitial object each time, so repeated checks while offline of ads cause repeated
-      // requests.
-      if(!isLoadedAdMobAd) {
+      // A missing interstitial triggers a fresh request unless one is still loading.
+      if(!isLoadedAdMobAd && !this.IsLoadingInterstitialAds) {
         this.RequestAdMobInterstitial();
       }
     }

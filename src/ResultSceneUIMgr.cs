@@ -352,8 +352,8 @@ public class ResultSceneUIMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// High shrinks from 3 to 1 at 12 per second, about 0.17 s. Coin starts after 0.2 s. Clearing
-    /// IsSetResultInfo when Coin finishes ends this step.
+    /// High shrinks from 3 to 1 at 12 per second, about 0.17 s. Coin starts after 0.2 s. Setting
+    /// IsSkip when Coin finishes ends this step, as a tap does.
     /// </summary>
     private void SecondStepAction()
     {
@@ -379,7 +379,7 @@ public class ResultSceneUIMgr : MonoBehaviour
             if (CoinScaleValue <= 1.0f)
             {
                 CoinScaleValue = 1.0f;
-                IsSetResultInfo = false;
+                IsSkip = true;
             }
 
 			Coin.transform.localScale = new Vector3(CoinScaleValue, CoinScaleValue, CoinScaleValue);

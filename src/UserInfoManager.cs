@@ -212,9 +212,10 @@ public class UserInfoManager : MonoBehaviour
 
         if (loadData != null)
         {
-            if (loadData.Data.StageClearInfo.Length != UserInfoData.Data.StageClearInfo.Length)
+            if (loadData.Data.StageClearInfo == null || loadData.Data.StageClearInfo.Length != UserInfoData.Data.StageClearInfo.Length)
             {
-                Array.Copy(loadData.Data.StageClearInfo, UserInfoData.Data.StageClearInfo, loadData.Data.StageClearInfo.Length);
+                if (loadData.Data.StageClearInfo != null)
+                    Array.Copy(loadData.Data.StageClearInfo, UserInfoData.Data.StageClearInfo, Math.Min(loadData.Data.StageClearInfo.Length, UserInfoData.Data.StageClearInfo.Length));
                 loadData.Data.StageClearInfo = UserInfoData.Data.StageClearInfo;
             }
 

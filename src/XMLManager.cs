@@ -26,11 +26,11 @@ public static class XMLManager
         
         if (System.IO.File.Exists(loadFilePath))
         {
-            FileStream fs = new FileStream(loadFilePath, FileMode.Open);
-
-            XmlReader xmlReader = XmlReader.Create(fs);
-            bFounded = xmlReader.ReadToFollowing(elementName);
-            fs.Close();
+            using (FileStream fs = new FileStream(loadFilePath, FileMode.Open))
+            {
+                XmlReader xmlReader = XmlReader.Create(fs);
+                bFounded = xmlReader.ReadToFollowing(elementName);
+            }
         }
 
         return bFounded;
@@ -64,11 +64,11 @@ public static class XMLManager
 
         if (File.Exists(loadFilePath))
         {
-            FileStream fs = new FileStream(loadFilePath, FileMode.Open);
-
-            XmlSerializer loadSerializer = new XmlSerializer(loadDataType);
-            loadData = (object)loadSerializer.Deserialize(fs);
-            fs.Close();
+            using (FileStream fs = new FileStream(loadFilePath, FileMode.Open))
+            {
+                XmlSerializer loadSerializer = new XmlSerializer(loadDataType);
+                loadData = (object)loadSerializer.Deserialize(fs);
+            }
         }
 
         return loadData;
@@ -114,13 +114,12 @@ public static class XMLManager
     {
         XmlSerializer saveSerializer = new XmlSerializer(saveData.GetType());
         // Opening the writer replaces any existing file at this path.
-        XmlTextWriter saveWriter = new XmlTextWriter(PathForExternalFile(saveFilePath), System.Text.Encoding.UTF8);
+        using (XmlTextWriter saveWriter = new XmlTextWriter(PathForExternalFile(saveFilePath), System.Text.Encoding.UTF8))
+        {
+            saveWriter.Formatting = System.Xml.Formatting.Indented;
 
-        saveWriter.Formatting = System.Xml.Formatting.Indented;
-
-        saveSerializer.Serialize(saveWriter, saveData);
-
-        saveWriter.Close();
+            saveSerializer.Serialize(saveWriter, saveData);
+        }
     }
 
     public static string PathForExternalFile(string filename)

@@ -75,6 +75,15 @@ public class ShopAdsTests
     }
 
     [Fact]
+    public void PushAlertIsAFlagOfItsOwn()
+    {
+        var alert = AdColony.PubServicesPushNotificationType.Alert;
+        var badgeAndSound = AdColony.PubServicesPushNotificationType.Badge | AdColony.PubServicesPushNotificationType.Sound;
+        Assert.False(badgeAndSound.HasFlag(alert));
+        Assert.False(alert.HasFlag(AdColony.PubServicesPushNotificationType.Badge));
+    }
+
+    [Fact]
     public void RewardVideoIsReadyOnceLoadedAndShowingCallsFinishedThenCloseNextFrame()
     {
         Game.Start();

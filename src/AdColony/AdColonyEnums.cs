@@ -40,11 +40,7 @@ namespace AdColony
 		None = 0x00000000,
 		Badge = 0x00000001 << 0,
 		Sound = 0x00000001 << 1,
-		/// <summary>
-		/// Alert is 3, the same as Badge | Sound rather than its own bit. HasFlag(Alert) is true
-		/// only when both are set.
-		/// </summary>
-		Alert = 0x00000003,
+		Alert = 0x00000001 << 2,
 	}
 
 	public enum PubServicesStatusType {
