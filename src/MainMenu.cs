@@ -110,8 +110,8 @@ public class MainMenu : MonoBehaviour
 
     public void RefreshUIText()
     {
-        m_StoryTitle.text = StringFileLoader.GetInstance().GetString(1);
-        m_StoryDescription.text = StringFileLoader.GetInstance().GetString(2);
+        m_StoryTitle.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_StoryTitle);
+        m_StoryDescription.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_StoryDescription);
     }
 
     public void UpdateCoin()

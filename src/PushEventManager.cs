@@ -55,7 +55,7 @@ public class PushEventManager : MonoBehaviour
 
         int textId = Random.Range(0, 3);
         
-        SetNormalClientPushEvent(24*60*60, StringFileLoader.GetInstance().GetString(170 + textId),
+        SetNormalClientPushEvent(24*60*60, StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_PushMessage_StartIndex + textId),
              1, true);
     }
     public void SetNormalClientPushEvent(long second, string contentText, int eventId, bool alwaysIsShown)

@@ -52,8 +52,8 @@ public class Quest : MonoBehaviour
 
         string iconPath = string.Format(QUEST_ICON_PATH, UserInfoManager.GetInstance().GetCurrentQuest().Type);
         Img_QuestIcon.sprite = Resources.Load(iconPath, typeof(Sprite)) as Sprite;
-        Txt_QuestName.text = StringFileLoader.GetInstance().GetString(129 + UserInfoManager.GetInstance().GetCurrentQuest().Type - 1); // 이름
-        Txt_QuestDesc.text = StringFileLoader.GetInstance().GetString(149 + UserInfoManager.GetInstance().GetCurrentQuest().Type - 1); // 설명
+        Txt_QuestName.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Quest_Name_Start_Index + UserInfoManager.GetInstance().GetCurrentQuest().Type - 1); // 이름
+        Txt_QuestDesc.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Quest_Description_Start_Index + UserInfoManager.GetInstance().GetCurrentQuest().Type - 1); // 설명
 
         switch (UserInfoManager.GetInstance().GetCurrentQuest().RewadType)
         {

@@ -22,7 +22,7 @@ public class QuitGame : MonoBehaviour
 
     void OnEnable()
     {
-        Caption.text = StringFileLoader.GetInstance().GetString(58);
+        Caption.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Exit_Game);
         AdsManager.GetInstance().ShowExtraBannerAds();
     }
 

@@ -620,8 +620,8 @@ public class ResultSceneUIMgr : MonoBehaviour
             CurrentQuestAchieve = CurrentQuestCondition;
         }
 
-        // Quest names are consecutive strings from index 129, so Type 1 maps to 129.
-        QuestName.text = StringFileLoader.GetInstance().GetString(129 + UserInfoManager.GetInstance().GetCurrentQuest().Type - 1);
+        // Quest names are consecutive strings from Quest_Name_Start_Index, so Type 1 maps to its first.
+        QuestName.text = StringFileLoader.GetInstance().GetString((int)StringFileLoader.eStringIndex.eStringIndex_Quest_Name_Start_Index + UserInfoManager.GetInstance().GetCurrentQuest().Type - 1);
 
         string RewardIcon = string.Empty;
         switch (UserInfoManager.GetInstance().GetCurrentQuest().RewadType)

@@ -68,7 +68,7 @@ public class Shop : MonoBehaviour {
         m_RewardAdsItem.transform.localPosition = new Vector3(0, -405, 0);
         // Row 6 follows the six purchase rows and uses the Free state, with false as the last
         // argument, unlike the purchase rows.
-        m_RewardAdsItem.GetComponent<PurchaseItem>().Init(this, 6, PurchaseItem.eItemState.Free, 21, 22, false);
+        m_RewardAdsItem.GetComponent<PurchaseItem>().Init(this, 6, PurchaseItem.eItemState.Free, (int)StringFileLoader.eStringIndex.eStringIndex_ShopItem_Gold_200, (int)StringFileLoader.eStringIndex.eStringIndex_ShopItem_RewardAds, false);
         m_RewardAdsItem.SetActive(AdsManager.GetInstance().IsEnableShopRewardVideoAds());
         m_Items.Add(m_RewardAdsItem);
     }
