@@ -97,7 +97,7 @@ public class MainMenu : MonoBehaviour
         SetMoney(userinfo.NumofCoin);
         m_StageScroll.RefillCells(0);
 
-        if (UserInfoManager.GetInstance().GetCurrentQuest().Type != 0 &&
+        if (UserInfoManager.GetInstance().GetCurrentQuest().Type != (int)eQuestType.None &&
             UserInfoManager.GetInstance().GetCurrentQuest().AchievementProgress <= 0)
         {
             m_NewQuestNotiImg.SetActive(true);
@@ -143,7 +143,7 @@ public class MainMenu : MonoBehaviour
             PlaySnd((int)eSoundClipIndex.eSoundClipIndex_Btn);
             IsGamePlaying = true;
             Debug.Log("OnMissionSelected() -  " + ID.ToString());
-            UserInfoManager.GetInstance().SetPlayStageData(ID, 0);
+            UserInfoManager.GetInstance().SetPlayStageData(ID, (int)ConstDef.eGameMode.eGameMode_Normal);
 
             StartCoroutine(AsynchronousLoad("GameMain"));
         }
@@ -265,7 +265,7 @@ public class MainMenu : MonoBehaviour
     public void OnAllClearMode()
     {
         UserInfoManager.GetInstance().SetNumofCoin(100000);
-        UserInfoManager.GetInstance().SetCurrentStageIndex(StageFileLoader.GetInstance().GetStageCount(0));
+        UserInfoManager.GetInstance().SetCurrentStageIndex(StageFileLoader.GetInstance().GetStageCount((int)ConstDef.eGameMode.eGameMode_Normal));
         UserInfoManager.GetInstance().Save();
         RefreshUI();
     }
@@ -281,7 +281,7 @@ public class MainMenu : MonoBehaviour
         if (!IsGamePlaying)
         {
             IsGamePlaying = true;
-            UserInfoManager.GetInstance().SetPlayStageData(InfiniteStageModeClassicIndex, 1);
+            UserInfoManager.GetInstance().SetPlayStageData(InfiniteStageModeClassicIndex, (int)ConstDef.eGameMode.eGameMode_Infinite);
 
             StartCoroutine(AsynchronousLoad("GameMain"));
         }
@@ -292,7 +292,7 @@ public class MainMenu : MonoBehaviour
         if (!IsGamePlaying)
         {
             IsGamePlaying = true;
-            UserInfoManager.GetInstance().SetPlayStageData(InfiniteStageModeEdoIndex, 1);
+            UserInfoManager.GetInstance().SetPlayStageData(InfiniteStageModeEdoIndex, (int)ConstDef.eGameMode.eGameMode_Infinite);
 
             StartCoroutine(AsynchronousLoad("GameMain"));
         }

@@ -95,13 +95,13 @@ public class MissionBtn : MonoBehaviour
     {
         // An index past the stage count hides the cell. Indices equal to the count are still
         // shown, and StageClearInfo is indexed by stage index directly.
-        if (p_MissionIndex > StageFileLoader.GetInstance().GetStageCount(0))
+        if (p_MissionIndex > StageFileLoader.GetInstance().GetStageCount((int)ConstDef.eGameMode.eGameMode_Normal))
         {
             gameObject.SetActive(false);
             return;
         }
 
-        StageData stageData = StageFileLoader.GetInstance().GetStageDataByStageIndex(p_MissionIndex, 0);
+        StageData stageData = StageFileLoader.GetInstance().GetStageDataByStageIndex(p_MissionIndex, (int)ConstDef.eGameMode.eGameMode_Normal);
         SetInfo(stageData, UserInfoManager.GetInstance().GetUserInfo().StageClearInfo[p_MissionIndex], UserInfoManager.GetInstance().GetUserInfo().CurrentStageIndex);
 
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Only this constructor allocates CompleteCount with 11 slots. A default QuestData leaves it null.
+/// Only this constructor allocates CompleteCount, with a slot per eQuestType. A default QuestData leaves it null.
 /// </summary>
 public struct QuestData
 {
@@ -19,6 +19,6 @@ public struct QuestData
         AchievementProgress = achievement;
         RewadType = rewardtype;
         RewardAmount = rewardamount;
-        CompleteCount = new int[11];
+        CompleteCount = new int[(int)eQuestType.NumofQuestType];
     }
 }

@@ -33,8 +33,8 @@ public class ReceiveAdItem : MonoBehaviour
 
     public void Init(int p_ItemType, int  p_ItemCount )
     {
-        // Type 0 is ignored, so the fields, icon and texts keep their previous values.
-        if( p_ItemType == 0)
+        // Type None is ignored, so the fields, icon and texts keep their previous values.
+        if( p_ItemType == (int)eRewardItemType.eRewardItemType_None)
         {
             return;
         }
@@ -75,8 +75,8 @@ public class ReceiveAdItem : MonoBehaviour
 
     void InGameAdReward()
     {
-        // Only type 4 adds to the coin count; every other type indexes NumofItem.
-        if ( this.ItemType == 4)
+        // Only Gold adds to the coin count; every other type indexes NumofItem.
+        if ( this.ItemType == (int)eRewardItemType.eRewardItemType_Gold)
         {
             UserInfoManager.GetInstance().SetNumofCoin(UserInfoManager.GetInstance().GetUserInfo().NumofCoin + this.ItemCount);
         }
