@@ -87,7 +87,7 @@ public class ReceiveAdItem : MonoBehaviour
         UserInfoManager.GetInstance().Save();
         // Needs an active object named SceneMain with a Main component to refresh the counts.
         GameObject scenes = GameObject.Find("SceneMain");
-        Main main_script = (Main)scenes.GetComponent<Main>();
+        Main main_script = scenes.GetComponent<Main>();
         main_script.UpdateItemCount(0);
         main_script.UpdateCoin();
     }

@@ -106,7 +106,7 @@ public class Shop : MonoBehaviour {
         Debug.Log("RefreshCoin - " + text);
 
         // HUD UI
-        GameObject go = (GameObject)GameObject.Find("SceneMain");
+        GameObject go = GameObject.Find("SceneMain");
         if (go != null)
         {
             Main main = go.GetComponent("Main") as Main;

@@ -567,7 +567,7 @@ public class UserInfoManager : MonoBehaviour
         // use. With no active quest, only Type is reset.
         if (UserInfoData.Data.Quest.Type != (int)eQuestType.None)
         {
-            UserInfoData.Data.Quest.CompleteCount[(int)UserInfoData.Data.Quest.Type]++;
+            UserInfoData.Data.Quest.CompleteCount[UserInfoData.Data.Quest.Type]++;
         }
 
         UserInfoData.Data.Quest.Type = (int)eQuestType.None;

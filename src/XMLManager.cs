@@ -67,7 +67,7 @@ public static class XMLManager
             using (FileStream fs = new FileStream(loadFilePath, FileMode.Open))
             {
                 XmlSerializer loadSerializer = new XmlSerializer(loadDataType);
-                loadData = (object)loadSerializer.Deserialize(fs);
+                loadData = loadSerializer.Deserialize(fs);
             }
         }
 
@@ -84,7 +84,7 @@ public static class XMLManager
         {
             StringReader targetFile = new StringReader(loadAsset.ToString());
             XmlSerializer loadSerializer = new XmlSerializer(loadDataType);
-            loadData = (object)loadSerializer.Deserialize(targetFile);
+            loadData = loadSerializer.Deserialize(targetFile);
             targetFile.Close();
         }
 
@@ -103,7 +103,7 @@ public static class XMLManager
             XmlSerializer loadSerializer = new XmlSerializer(loadDataType);
 
             StringReader targetFile = new StringReader(loadAsset.ToString());
-            loadData = (object)loadSerializer.Deserialize(targetFile);
+            loadData = loadSerializer.Deserialize(targetFile);
             targetFile.Close();
         }
 
