@@ -51,13 +51,13 @@ public class PurchaseItem : MonoBehaviour
     /// This overload keeps the string indices so RefreshUIText can reload name and subtext after a
     /// language change. The string overload sets text that is not reloaded.
     /// </summary>
-    public void Init(Shop parent, int id, eItemState state, int nameIndex, int sudTitleIndex, bool isPurchase)
+    public void Init(Shop parent, int id, eItemState state, int nameIndex, int subTextIndex, bool isPurchase)
     {
         m_IsInternalTextInit = true;
         m_InternalTextNameIndex = nameIndex;
-        m_InternalTextSubTextIndex = sudTitleIndex;
+        m_InternalTextSubTextIndex = subTextIndex;
 
-        Init(parent, id, state, StringFileLoader.GetInstance().GetString(nameIndex), StringFileLoader.GetInstance().GetString(sudTitleIndex), isPurchase);
+        Init(parent, id, state, StringFileLoader.GetInstance().GetString(nameIndex), StringFileLoader.GetInstance().GetString(subTextIndex), isPurchase);
     }
     public void Init(Shop parent, int id, eItemState state, string name, string subText, bool isPurchase)
     {
